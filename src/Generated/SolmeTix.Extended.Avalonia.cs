@@ -497,7 +497,7 @@ namespace SolmeTix.Extended.AvaloniaUI.Helpers
         }
         public static Avalonia.Controls.Control InstantiatePage(global::System.Type viewModelType)
         {
-            var page = (InstantiatePage(global::SolmeTix.Extended.Core.PageHelper.GetPageViewModelName(viewModelType)) as IBindableControl) ?? throw new global::System.Exception("Page is not IBindableControl");
+            var page = (InstantiatePage(global::SolmeTix.Extended.Core.PageHelper.GetPageViewModelName(viewModelType) + "Page") as IBindableControl) ?? throw new global::System.Exception("Page is not IBindableControl");
             page.ProvidedViewModelType = viewModelType;
             return page as Avalonia.Controls.Control;
         }
