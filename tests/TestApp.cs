@@ -33,7 +33,7 @@ public class TestApp : Application
 	public static MainWindow Start()
 	{
 		Composition.Compose(new SolmeTixExtendedAvaloniaModule(), new ProbeModule());
-		foreach (var type in new[] { typeof(HomePage), typeof(HomeVM), typeof(DetailPage), typeof(DetailVM), typeof(IgnoredPage), typeof(IgnoredVM) })
+		foreach (var type in new[] { typeof(HomePage), typeof(HomeVM), typeof(DetailPage), typeof(DetailVM), typeof(IgnoredPage), typeof(IgnoredVM), typeof(Tile_Home) })
 			ReflectionTypes.Register(type);
 		var window = new MainWindow();
 		((IClassicDesktopStyleApplicationLifetime)Current!.ApplicationLifetime!).MainWindow = window;
@@ -88,3 +88,4 @@ public class DetailPage : BindableControl;
 public class IgnoredVM : TestVM;
 [IgnoreBindingInject]
 public class IgnoredPage : BindableControl;
+public class Tile_Home : Control;
