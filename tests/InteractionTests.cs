@@ -16,8 +16,7 @@ public class InteractionTests
 {
 	private static (MainWindow, ISimpleInteractions) StartOnHome()
 	{
-		var window = TestApp.Start();
-		window.ShowStartView<HomeVM>();
+		var window = TestApp.Start<HomeVM>();
 		return (window, Service<IGlobalNavigationManager>.GetInstance().CurrentPageVM!.SimpleInteractions!);
 	}
 

@@ -12,14 +12,18 @@ public class NavigationTests
 	[AvaloniaFact]
 	public void ShowViewKeepsRootPagesAndDropsWeakOnes()
 	{
-		var window = TestApp.Start();
-		window.ShowStartView<HomeVM>();
+		var window = TestApp.Start<HomeVM>();
 		var nav = Service<IGlobalNavigationManager>.GetInstance().CurrentPageVM!.NavigationManager!;
 
 		nav.ShowView<DetailVM>(NavParams.IsRoot, inflateBundle: b => b["tag"] = "first");
 		nav.ShowView<HomeVM>(NavParams.IsWeakPage);
-		var weak = (Control)nav.CurrentView!;
+		var weak = (HomePage)nav.CurrentView!;
 		var weakVM = (HomeVM)nav.CurrentPageVM!;
+		var weakProbe = weakVM.Probe!;
+		weak.Content = new Control();
+		var childVM = new DetailVM();
+		FrameBinder.Bind((Control)weak.Content, childVM);
+		var childProbe = childVM.Probe!;
 		Assert.Equal(3, nav.ViewsCount);
 		Assert.False(window.NavigationFrame.Children[1].IsVisible);
 
@@ -32,6 +36,8 @@ public class NavigationTests
 		Assert.Equal(3, nav.ViewsCount);
 		Assert.DoesNotContain(weak, window.NavigationFrame.Children);
 		Assert.Null(weakVM.NavigationManager);
+		Assert.Null(weakProbe.View);
+		Assert.Null(childProbe.View);
 
 		nav.ShowView<DetailVM>(NavParams.IsRoot | NavParams.ClearBackStack);
 		Assert.IsType<DetailVM>(Assert.IsType<DetailPage>(Assert.Single(window.NavigationFrame.Children)).ViewModel);
@@ -41,8 +47,7 @@ public class NavigationTests
 	[AvaloniaFact]
 	public void GoBackReturnsArgumentsToThePageUnderneath()
 	{
-		var window = TestApp.Start();
-		window.ShowStartView<HomeVM>();
+		var window = TestApp.Start<HomeVM>();
 		var home = (HomeVM)Service<IGlobalNavigationManager>.GetInstance().CurrentPageVM!;
 		var nav = home.NavigationManager!;
 		nav.ShowView<DetailVM>(NavParams.IsRoot, inflateBundle: b => b["tag"] = "first");

@@ -15,8 +15,7 @@ public class PageTests
 	[AvaloniaFact]
 	public void MainWindowShowsStartViewAsRoot()
 	{
-		var window = TestApp.Start();
-		window.ShowStartView<HomeVM>();
+		var window = TestApp.Start<HomeVM>();
 
 		var page = Assert.IsType<HomePage>(Assert.Single(window.NavigationFrame.Children));
 		Assert.False(page.IsWeakPage);
@@ -29,8 +28,7 @@ public class PageTests
 	[AvaloniaFact]
 	public void ShownPageGetsItsBoundViewModel()
 	{
-		var window = TestApp.Start();
-		window.ShowStartView<HomeVM>();
+		TestApp.Start<HomeVM>();
 		var home = (HomeVM)Service<IGlobalNavigationManager>.GetInstance().CurrentPageVM!;
 
 		home.NavigationManager!.ShowView<DetailVM>(NavParams.IsRoot, inflateBundle: b => b["text"] = "hi");
@@ -50,8 +48,7 @@ public class PageTests
 	[AvaloniaFact]
 	public void IgnoredPageIsNotBound()
 	{
-		var window = TestApp.Start();
-		window.ShowStartView<IgnoredVM>();
+		TestApp.Start<IgnoredVM>();
 
 		var viewModel = Assert.IsType<IgnoredVM>(Service<IGlobalNavigationManager>.GetInstance().CurrentPageVM);
 		Assert.Null(viewModel.NavigationManager);
@@ -61,7 +58,7 @@ public class PageTests
 	[AvaloniaFact]
 	public void PageHelperFindsRegisteredTypes()
 	{
-		TestApp.Start();
+		TestApp.Start<HomeVM>();
 		var page = Assert.IsType<HomePage>(AvaloniaPageHelper.InstantiatePage(typeof(HomeVM)));
 		Assert.Equal(typeof(HomeVM), page.ProvidedViewModelType);
 		Assert.IsType<DetailPage>(AvaloniaPageHelper.InstantiatePage("DetailPage"));

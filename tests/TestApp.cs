@@ -28,9 +28,10 @@ public class TestApp : Application
 	}
 
 	/// <summary>
-	/// Starts the library as a program does: modules composed, pages registered, main window shown.
+	/// Starts the library as a program does: modules composed, pages registered, main window shown
+	/// with T's page as its start view.
 	/// </summary>
-	public static MainWindow Start()
+	public static MainWindow Start<T>() where T : ExtendedPageVM, new()
 	{
 		Composition.Compose(new SolmeTixExtendedAvaloniaModule(), new ProbeModule());
 		foreach (var type in new[] { typeof(HomePage), typeof(HomeVM), typeof(DetailPage), typeof(DetailVM), typeof(IgnoredPage), typeof(IgnoredVM), typeof(Tile_Home) })
@@ -38,6 +39,7 @@ public class TestApp : Application
 		var window = new MainWindow();
 		((IClassicDesktopStyleApplicationLifetime)Current!.ApplicationLifetime!).MainWindow = window;
 		window.Show();
+		window.ShowStartView<T>();
 		return window;
 	}
 }
