@@ -5,7 +5,6 @@
 #pragma warning disable CS8600
 #pragma warning disable CS8618
 #pragma warning disable CS0169
-#pragma warning disable CS8974
 #pragma warning disable CS1998
 #pragma warning disable CS0108
 #pragma warning disable CS8629
