@@ -125,11 +125,11 @@ namespace SolmeTix.Extended.AvaloniaUI
         {
             get
             {
-                return ((Avalonia.Controls.Control)this).GetViewModel();
+                return this.GetViewModel();
             }
             set
             {
-                ((Avalonia.Controls.Control)this).DataContext = value;
+                DataContext = value;
             }
         }
         protected virtual SolmeTix.Extended.Core.ExtendedPageVM CreateViewModel()
@@ -260,7 +260,7 @@ namespace SolmeTix.Extended.AvaloniaUI.Services
             get
             {
                 // With no main window the count is 0 instead of null.
-                return (int?)MainWindow?.NavigationFrame!.Children.Count ?? 0;
+                return MainWindow?.NavigationFrame!.Children.Count ?? 0;
             }
         }
         public bool HasAnyView
