@@ -296,13 +296,12 @@ namespace SolmeTix.Extended.AvaloniaUI.Services
         }
         public void ShowView<T>(SolmeTix.Extended.Core.NavParams navParameters = SolmeTix.Extended.Core.NavParams.IsRoot, SolmeTix.Extended.Core.TransitionStyle? transitionStyle = null, global::System.Action<SolmeTix.Extended.Core.IPageVMBundle>? inflateBundle = null, bool animated = true) where T : global::SolmeTix.Extended.Core.ExtendedPageVM, new()
         {
-            var currentControl = CurrentControl;
             // A weak-page request whose current page already has a view model of type T reuses
             // that page: no new page is created, and arguments are passed only when inflateBundle
             // is given, because CreateBundle returns null otherwise.
             if (navParameters.HasFlag(global::SolmeTix.Extended.Core.NavParams.IsWeakPage))
             {
-                if (currentControl?.GetViewModel() is T oldVm)
+                if (CurrentControl?.GetViewModel() is T oldVm)
                 {
                     var bundle = global::SolmeTix.Extended.AvaloniaUI.Extentions.Navigation.BundleHelper.CreateBundle(inflateBundle, animated);
                     if (bundle != null)
@@ -449,10 +448,9 @@ namespace SolmeTix.Extended.AvaloniaUI.Services
                 {
                     if (item!.IsWeakPage)
                     {
-                        var item2 = item as Avalonia.Controls.Control;
-                        if (!(item is Avalonia.Controls.Control)) continue;
-                        item2.UnbindFrameWithChildren();
-                        MainWindow!.NavigationFrame!.Children.Remove(item as Avalonia.Controls.Control);
+                        if (item is not Avalonia.Controls.Control control) continue;
+                        control.UnbindFrameWithChildren();
+                        MainWindow!.NavigationFrame!.Children.Remove(control);
                     }
                 }
             }
@@ -465,12 +463,9 @@ namespace SolmeTix.Extended.AvaloniaUI.Services
             {
                 if (page != item)
                 {
-                    {
-                        var item2 = item as Avalonia.Controls.Control;
-                        if (!(item is Avalonia.Controls.Control)) continue;
-                        item2.UnbindFrameWithChildren();
-                        MainWindow!.NavigationFrame!.Children.Remove(item as Avalonia.Controls.Control);
-                    }
+                    if (item is not Avalonia.Controls.Control control) continue;
+                    control.UnbindFrameWithChildren();
+                    MainWindow!.NavigationFrame!.Children.Remove(control);
                 }
             }
         }
